@@ -168,7 +168,8 @@ public class GameManager : MonoBehaviour
 	public Renderer muzzleFlash;
 	public virtual void LateUpdate()
 	{
-		if(m_LastFrameShot == Time.frameCount)
+		// The shot comes from OnGUI, after this frame's LateUpdate, so the flash shows on the next frame.
+		if(m_LastFrameShot == Time.frameCount - 1)
 			muzzleFlash.enabled = true;
 		else
 			muzzleFlash.enabled = false;
