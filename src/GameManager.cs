@@ -92,6 +92,7 @@ public class GameManager : MonoBehaviour
 	private Rect rectFire;
 	private int score,bestScore;
 	public int heliEnemyHealth=0;
+	private System.Collections.Generic.Dictionary<GameObject,int> heliEnemyHits=new System.Collections.Generic.Dictionary<GameObject,int>();
 	private bool isAdsPause=true;
 	private bool isHealthFirstSoundPlay;
 	private bool isHealthSecondSoundPlay;
@@ -549,7 +550,9 @@ public class GameManager : MonoBehaviour
 	{
 		fireEffect = (GameObject)Instantiate(prefebFireEffect,hit.point,transform.rotation);
 		Destroy(fireEffect,0.25f);
+		heliEnemyHits.TryGetValue(hit.collider.gameObject,out heliEnemyHealth);
 		heliEnemyHealth+=1;
+		heliEnemyHits[hit.collider.gameObject]=heliEnemyHealth;
 		if(heliEnemyHealth==5)
 		{
 			if(!hit.collider.animation.IsPlaying("Daying_on_belt"))
@@ -568,7 +571,9 @@ public class GameManager : MonoBehaviour
 	{
 		fireEffect = (GameObject)Instantiate(prefebFireEffect,hit.point,transform.rotation);
 		Destroy(fireEffect,0.25f);
+		heliEnemyHits.TryGetValue(hit.collider.gameObject,out heliEnemyHealth);
 		heliEnemyHealth+=1;
+		heliEnemyHits[hit.collider.gameObject]=heliEnemyHealth;
 		if(heliEnemyHealth==5)
 		{
 			if(!hit.collider.animation.IsPlaying("Daying_squat"))

@@ -45,15 +45,18 @@ public class GunnerTests : Play
 	}
 
 	[Fact]
-	public void HeliEnemiesShareOneFiveHitCounter ()
+	public void HeliEnemiesEachTakeFiveHits ()
 	{
 		Run ("drag 1200 0");
 		Assert.DoesNotContain ("anim HeliStandingEnemy Daying_on_belt", Shoot ().Concat (Shoot ()).Concat (Shoot ()));
 		Run ("drag 300 0");
-		Assert.DoesNotContain ("anim HeliSittingEnemy Daying_squat", Shoot ());
+		Assert.DoesNotContain ("anim HeliSittingEnemy Daying_squat", Shoot ().Concat (Shoot ()).Concat (Shoot ()).Concat (Shoot ()));
 		Assert.Contains ("anim HeliSittingEnemy Daying_squat", Shoot ());
-		Assert.Contains ("Score : 30", Drawn);
-		Assert.Equal (0, Game.heliEnemyHealth);
+		Shoot ();
+		Run ("drag -300 0");
+		Assert.DoesNotContain ("anim HeliStandingEnemy Daying_on_belt", Shoot ());
+		Assert.Contains ("anim HeliStandingEnemy Daying_on_belt", Shoot ());
+		Assert.Contains ("Score : 60", Drawn);
 	}
 
 	[Fact]
