@@ -9,7 +9,7 @@ using UnityEngine;
 [System.Serializable]
 public class RocketSoldierAI : MonoBehaviour
 {
-	[System.NonSerialized] public static bool isRocketFire;
+	public static bool isRocketFire;
 	public float fireInterval = 5f;
 	public float power = 100f;
 	private GameManager player;
