@@ -260,14 +260,14 @@ public class GameManager : MonoBehaviour
 		float currentHealth1;
 		if(MAX_HEALTH==INITIAL_HEALTH)
 		{
-			currentHealth1=(float)currentHealth/100*btnHealthWidth/(1.18f);
+			currentHealth1=currentHealth/100*btnHealthWidth/(1.18f);
 		}
 		else
 		{ 
 			currentHealth=MAX_HEALTH;
-			currentHealth1=(float)currentHealth/1000*btnHealthWidth/(1.18f);
+			currentHealth1=currentHealth/1000*btnHealthWidth/(1.18f);
 		}
-		GUI.DrawTexture(new Rect(SH*0.06f,btnHealthY+btnHealthY*1.9f,(float)currentHealth1,btnHealthHeight-btnHealthHeight*1.7f),clockFG);
+		GUI.DrawTexture(new Rect(SH*0.06f,btnHealthY+btnHealthY*1.9f,currentHealth1,btnHealthHeight-btnHealthHeight*1.7f),clockFG);
 		GUI.DrawTexture(new Rect(btnHealthX,btnHealthY,btnHealthWidth,btnHealthHeight),clockBG);
 		GUI.skin = guiSkin;
 		GUI.Label(new Rect((SH*0.01f),(SH*0.07f),(SH*0.2f),(SH*0.2f)),"Score : "+score,guiSkin.customStyles[2]);

@@ -199,7 +199,7 @@ public class Menu : MonoBehaviour
 		texSoundOff.normal.background =(Texture2D)Resources.Load("Sound_Off_Btn");
 		
 		bgQuit = (Texture2D)Resources.Load("texQuit", typeof(Texture2D));
-		texBG = (Texture2D)(Texture)Resources.Load("texBG", typeof(Texture));
+		texBG = (Texture2D)Resources.Load("texBG", typeof(Texture));
 		
 		texQuit.normal.background =(Texture2D)Resources.Load("exit");
 		texQuit.hover.background  =(Texture2D)Resources.Load("exit-selector");
