@@ -257,17 +257,17 @@ public class GameManager : MonoBehaviour
 			GUI.DrawTexture(new Rect((SW)/2-(targetPointer.width)/(3.7f),(SH)/2-(targetPointer.height)/(3.4f),targetPointer.width/2,targetPointer.height/2),targetPointer);
 		if(!isPause && currentHealth > 0)
 			DrawGamePlayGUI();
-		float currentHealth1;
+		float healthBarWidth;
 		if(MAX_HEALTH==INITIAL_HEALTH)
 		{
-			currentHealth1=currentHealth/100*btnHealthWidth/(1.18f);
+			healthBarWidth=currentHealth/100*btnHealthWidth/(1.18f);
 		}
 		else
 		{ 
 			currentHealth=MAX_HEALTH;
-			currentHealth1=currentHealth/1000*btnHealthWidth/(1.18f);
+			healthBarWidth=currentHealth/1000*btnHealthWidth/(1.18f);
 		}
-		GUI.DrawTexture(new Rect(SH*0.06f,btnHealthY+btnHealthY*1.9f,currentHealth1,btnHealthHeight-btnHealthHeight*1.7f),clockFG);
+		GUI.DrawTexture(new Rect(SH*0.06f,btnHealthY+btnHealthY*1.9f,healthBarWidth,btnHealthHeight-btnHealthHeight*1.7f),clockFG);
 		GUI.DrawTexture(new Rect(btnHealthX,btnHealthY,btnHealthWidth,btnHealthHeight),clockBG);
 		GUI.skin = guiSkin;
 		GUI.Label(new Rect((SH*0.01f),(SH*0.07f),(SH*0.2f),(SH*0.2f)),"Score : "+score,guiSkin.customStyles[2]);
