@@ -388,8 +388,7 @@ public class SmoothLookAt : MonoBehaviour {
 	
 	public virtual Vector3 getAccelerometer(Vector3 accelerator){
 		//convert acceleration from iPhone aware acceleration, to the device's current orientation
-		Vector3 accelerationRemapped = calibrationMatrix.MultiplyVector(accelerator);
-		return accelerationRemapped;
+		return calibrationMatrix.MultiplyVector(accelerator);
 	}
 }
 #endregion
