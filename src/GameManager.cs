@@ -117,7 +117,7 @@ public class GameManager : MonoBehaviour
 		guiSkin.customStyles[1].fontSize=(int)(SH*0.052f);
 		guiSkin.customStyles[2].fontSize=(int)(SW*0.02f);
 		isPause=false;
-		MAX_HEALTH=1000;
+		MAX_HEALTH=INITIAL_HEALTH;
         if (PlayerPrefs.GetString("SoundOn") == "False")
         {
             AudioListener.volume = 0;
@@ -265,7 +265,7 @@ public class GameManager : MonoBehaviour
 		else
 		{ 
 			currentHealth=MAX_HEALTH;
-			healthBarWidth=currentHealth/1000*btnHealthWidth/(1.18f);
+			healthBarWidth=currentHealth/INITIAL_HEALTH*btnHealthWidth/(1.18f);
 		}
 		GUI.DrawTexture(new Rect(SH*0.06f,btnHealthY+btnHealthY*1.9f,healthBarWidth,btnHealthHeight-btnHealthHeight*1.7f),clockFG);
 		GUI.DrawTexture(new Rect(btnHealthX,btnHealthY,btnHealthWidth,btnHealthHeight),clockBG);
