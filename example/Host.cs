@@ -121,7 +121,6 @@ public class Host
 		player.AddComponent<Camera> ();
 		player.AddComponent<AudioSource> ();
 		var game = player.AddComponent<GameManager> ();
-		game.character = player.GetComponent<CharacterController> ();
 		game.rotationScript = player.AddComponent<CameraRotation> ();
 		game.Script = player.AddComponent<MouseLock> ();
 		game.cameraPos = player.transform;

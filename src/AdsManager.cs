@@ -2,13 +2,11 @@ using UnityEngine;
 
 /// <summary>
 /// The game's door to the ad network. The network itself is not rebuilt here: this is a plain
-/// stand-in that keeps which ad is showing and logs each request.
+/// stand-in that logs each request.
 /// </summary>
 public class AdsManager
 {
 	private static AdsManager instance;
-	public static bool isBannerShowing;
-	public static bool isBannerBCShowing;
 
 	public static AdsManager GetInstance ()
 	{
@@ -29,19 +27,16 @@ public class AdsManager
 
 	public static void ShowBannerAd ()
 	{
-		isBannerShowing = true;
 		Debug.Log ("ads: banner shown");
 	}
 
 	public static void HideBannerAd ()
 	{
-		isBannerShowing = false;
 		Debug.Log ("ads: banner hidden");
 	}
 
 	public static void ShowBannerBC ()
 	{
-		isBannerBCShowing = true;
 		Debug.Log ("ads: BC banner shown");
 	}
 
